@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Tags {
+		
+	/// <summary>
+	/// Tag for hazards; Player loses a life when touching one.
+	/// </summary>
+	public static string OverObject = "GameOver";
+
+}
