@@ -22,7 +22,7 @@ public static class Program
 		{
 			try
 			{
-				Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+				Run(line);
 			}
 			catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
 			{
@@ -31,8 +31,10 @@ public static class Program
 		}
 	}
 
-	static void Run(string[] words)
+	/// <summary>Runs one command line; an unknown command or button prints a line that says so.</summary>
+	public static void Run(string line)
 	{
+		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		switch (words[0])
 		{
 			case "press":

@@ -9,6 +9,7 @@ public class ActiveIfHasScene : MonoBehaviour {
 		if (sceneName == string.Empty) {
 			return;
 		}
+		gameObject.SetActive (Application.CanStreamedLevelBeLoaded (sceneName));
 	}
 	
 	// Update is called once per frame

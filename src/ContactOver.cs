@@ -15,6 +15,9 @@ public class ContactOver : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider colliderObject){
+		if (colliderObject.CompareTag (gameOverTag)) {
+			restart ();
+		}
 	}
 
 	/// <summary>

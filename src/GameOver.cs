@@ -13,8 +13,7 @@ public class GameOver : MonoBehaviour {
 
     }
     public void GoToLastPlayedLevel() {
-        // Loads by build index as saved by Timer.On_PlayerWin; if never saved, GetInt returns 0.
-        SceneManager.LoadScene(PlayerPrefs.GetInt(Prefs.LastPlayedLevel));
+        GeralGame.GoToLastPlayedLevel();
     }
 
     public void GoToMenu() {
@@ -22,5 +21,7 @@ public class GameOver : MonoBehaviour {
     }
 
     public void Continue(GameObject player) {
+        player.GetComponent<Player>().Life = 1;
+        SceneManager.UnloadSceneAsync("Game Over");
     }
 }

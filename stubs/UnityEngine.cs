@@ -372,9 +372,6 @@ namespace UnityEngine.SceneManagement
 
 		public static Scene GetActiveScene() => active;
 
-		public static void LoadScene(int sceneBuildIndex) =>
-			LoadScene(sceneBuildIndex < Host.scenes.Count ? Host.scenes[sceneBuildIndex].name : "#" + sceneBuildIndex);
-
 		public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => Host.pending.Add(() => Host.Load(sceneName, mode));
 
 		public static void UnloadSceneAsync(string sceneName) =>
