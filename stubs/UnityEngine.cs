@@ -30,12 +30,7 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public static void Destroy(GameObject obj)
-		{
-			obj.destroyed = true;
-			foreach (Transform child in obj.transform.children)
-				Destroy(child.gameObject);
-		}
+		public static void Destroy(GameObject obj) => obj.destroyed = true;
 
 		public static T[] FindObjectsOfType<T>() where T : Object =>
 			Host.objects.Where(o => o.Playing).SelectMany(o => o.components.Prepend<Object>(o)).OfType<T>().ToArray();
@@ -94,7 +89,6 @@ namespace UnityEngine
 		{
 			GameObject copy = new GameObject(parent is null ? name + "(Clone)" : name) { tag = tag, activeSelf = activeSelf };
 			copy.transform.position = transform.position;
-			copy.transform.eulerAngles = transform.eulerAngles;
 			if (parent is not null)
 				copy.transform.SetParent(parent);
 			foreach (Component component in components)
@@ -293,7 +287,6 @@ namespace UnityEngine
 			pending.Clear();
 			loads.ForEach(load => load());
 			objects.RemoveAll(o => o.destroyed);
-			invokes.RemoveAll(i => i.target.gameObject.destroyed);
 			Input.down.Clear();
 		}
 
@@ -350,7 +343,7 @@ namespace UnityEngine
 			}
 			if (mode == LoadSceneMode.Single)
 			{
-				objects.Where(o => !o.prefab).ToList().ForEach(o => o.destroyed = true);
+				objects.ForEach(o => o.destroyed = !o.prefab);
 				SceneManager.active = new Scene(name, index);
 			}
 			creating = name;
