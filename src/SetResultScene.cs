@@ -21,7 +21,7 @@ public class SetResultScene : MonoBehaviour {
 
         // A stored best of zero means no record yet, so the first finished time always counts as
         // new.
-        GameObject.Find("lblNewRecord").SetActive(time < bestRecord || bestRecord == 0 ? true : false);
+        GameObject.Find("lblNewRecord").SetActive(time < bestRecord || bestRecord == 0);
 
         if(time < bestRecord || bestRecord == 0) {
             bestRecord = time;
