@@ -29,12 +29,12 @@ public class Timer : MonoBehaviour {
 
     public void On_PlayerWin() {
         // Stores the time and level of the current run.
-        string currentLevel = SceneManager.GetActiveScene().buildIndex.ToString();
+        int currentLevel = SceneManager.GetActiveScene().buildIndex;
         // Parses the label, so the saved time is the three-decimal display value, not the raw
         // counter.
         float currentRecord = float.Parse(GetComponent<Text>().text);
 
-        PlayerPrefs.SetInt(Prefs.LastPlayedLevel, int.Parse(currentLevel));
+        PlayerPrefs.SetInt(Prefs.LastPlayedLevel, currentLevel);
         PlayerPrefs.SetFloat(Prefs.LastPlayedTime, currentRecord);
         // The next stage name comes from the object tagged Player.
         PlayerPrefs.SetString(Prefs.NextLevel, GameObject.FindWithTag("Player").GetComponent<ContactToPhase>().phaseName);
