@@ -16,7 +16,7 @@ public class Spawn : MonoBehaviour
 
     void Rotate (){
         // Turns half a degree about Y each frame, so spin speed follows frame rate.
-        transform.FindChild("lblSavePoint").transform.Rotate(new Vector3(0, 0.5f, 0));
+        transform.FindChild("lblSavePoint").Rotate(new Vector3(0, 0.5f, 0));
     }
 
     public void OnTouch()
